@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class Return : MonoBehaviour
+{
+	public Return()
+	{
+	}
+
+	public virtual void Awake()
+	{
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
+	}
+
+	public virtual void loadMyLevel(int levelToLoad)
+	{
+		Application.LoadLevelAsync(levelToLoad);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
