@@ -8,7 +8,8 @@ using Xunit;
 
 static class Player
 {
-    // Starts a fresh player on the level and types the commands into it; returns what it printed.
+    // Starts a fresh player on the level (-1: goes on with the one there is) and types the commands into it;
+    // returns what it printed.
     public static string Play(int level, params string[] commands)
     {
         StringWriter output = new StringWriter();
@@ -16,7 +17,7 @@ static class Player
         Console.SetOut(output);
         try
         {
-            Host.Start(level);
+            if (level >= 0) Host.Start(level);
             foreach (string command in commands)
                 Host.Run(command);
         }

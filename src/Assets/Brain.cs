@@ -174,13 +174,13 @@ public class Brain : MonoBehaviour
           if (timings[1] <= 0 && GUI.Button (new Rect (354, 164, 26, 26), loopIcons[1])) {
               if (loopIcons[1] == loop) {
                   loopIcons[1] = loopDown;
-                  audioPlayers[2].audio.loop = false;
+                  audioPlayers[2].audio.loop = true;
                   if (!(audioPlayers[2].audio.isPlaying))
                       audioPlayers[2].audio.Play();
               }
               else {
                   loopIcons[1] = loop;
-                  audioPlayers[2].audio.loop = true;
+                  audioPlayers[2].audio.loop = false;
               }
           }
           if (GUI.Button (new Rect (0,0,panels[1].width,panels[1].height), "")) {

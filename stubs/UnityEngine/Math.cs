@@ -62,7 +62,7 @@ namespace UnityEngine
         public override string ToString()
         {
             Vector3 f = Apply(new Vector3(0, 0, 1));
-            return string.Format("({0:0.#}, {1:0.#})", -Math.Asin(Math.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg, Math.Atan2(f.x, f.z) * Mathf.Rad2Deg);
+            return string.Format("({0:0.#}, {1:0.#})", 0 - Math.Asin(Math.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg, Math.Atan2(f.x, f.z) * Mathf.Rad2Deg);
         }
     }
 
