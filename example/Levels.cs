@@ -11,6 +11,7 @@ public static class Levels
         {
             case 0: Menu(); return true;
             case 1: HighwayCoda(); return true;
+            case 2: IAmNotEnough(); return true;
         }
         return false;
     }
@@ -130,5 +131,119 @@ public static class Levels
         brain.resetToolTip = new GameObject("reset tool tip");
         brain.movie = movie;
         Area("RESET", 880, 100, 80, 30, 10, "Mouse");
+    }
+
+    static readonly string[] words = { "Smart", "Young", "Cool", "Hung", "Strong", "Rich", "God", "Still", "Absurd", "Doubting", "Evil" };
+
+    static AudioClip[] Clips(string format, float length)
+    {
+        return Array.ConvertAll(words, word => Clip(string.Format(format, word), length));
+    }
+
+    static Texture2D[] Texs(params string[] names)
+    {
+        return Array.ConvertAll(names, name => Tex(name));
+    }
+
+    // A part of a panel: a collider with a renderer, in front of the panel.
+    static GameObject Part(GameObject panel, string name, float x, float y, float w = 120, float h = 60)
+    {
+        GameObject part = Area(name, x, y, w, h, 11, "Mouse");
+        part.AddComponent<Renderer>();
+        part.transform.parent = panel.transform;
+        return part;
+    }
+
+    // A prefab panel in the middle of the screen, named after its word, tagged "Player".
+    static GameObject Panel(string word)
+    {
+        GameObject panel = Area(word, 480, 300, 500, 420, 12, "Player");
+        panel.prefab = true;
+        panel.AddComponent<Renderer>().material.mainTexture = Tex(word + " panel");
+        panel.AddComponent<AudioSource>().clip = Clip(word + " sound", 2);
+        return panel;
+    }
+
+    // A Buttons GUI element of the title lines, with its hint, on the panel.
+    static Buttons TitleButton(GameObject panel, string name, float x)
+    {
+        GameObject element = Element(name, Tex(name, 60, 26), x, 0.2f);
+        element.transform.parent = panel.transform;
+        Buttons button = element.AddComponent<Buttons>();
+        GameObject hint = new GameObject(name + " hint");
+        hint.transform.position = new Vector3(x, 0.26f, 0);
+        hint.transform.parent = panel.transform;
+        button.text = hint.AddComponent<GUIText>();
+        button.clear = Tex("clear", 60, 26);
+        button.me = panel;
+        return button;
+    }
+
+    static void IAmNotEnough()
+    {
+        GameObject camera = MainCamera();
+        camera.name = "Manager";
+        camera.AddComponent<AudioSource>();
+        Area("Backdrop", 480, 300, 960, 600, 30);
+        Manager manager = camera.AddComponent<Manager>();
+        manager.MySkin = new GUISkin();
+        manager.panelNames = (string[])words.Clone();
+        manager.targets = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            manager.targets[i] = new GameObject("target " + (i + 1)).transform;
+            manager.targets[i].position = new Vector3(i - 1.5f, 0, 100);
+        }
+        manager.SFX = new[] { Clip("turn sound", 1), Clip("intro sound", 3) };
+        manager.reader = Player("reader", null);
+        manager.reader.AddComponent<Reader>();
+        manager.wordReading = Clips("{0}", 1);
+        manager.iReading = Clips("I am not {0} enough", 2);
+        manager.youReading = Clips("You are not {0} enough", 2);
+        manager.theyReading = Clips("They are not {0} enough", 2);
+        manager.editBtn = Element("edit button", Tex("edit", 60, 26), 0.15f, 0.1f).guiTexture;
+        manager.homeBtn = Element("home button", Tex("home", 60, 26), 0.25f, 0.1f).guiTexture;
+        manager.cursor = Texs("hand", "hand grab");
+        manager.editBox = Tex("edit box", 860, 100);
+        manager.EditListMouseOver = new GameObject("edit list mouse over");
+        manager.textMouseovers = Array.ConvertAll(words, word => new GameObject(word + " mouse over"));
+        manager.panelPrefabs = Array.ConvertAll(words, Panel);
+
+        Smart smart = manager.panelPrefabs[0].AddComponent<Smart>();
+        smart.backgrounds = Texs("Smart background", "Smart networked background", "Smart reality background");
+        smart.buttons = new[] { Part(smart.gameObject, "1aNetworked", 380, 300), Part(smart.gameObject, "1Reality", 580, 300),
+            Part(smart.gameObject, "networked back", 380, 150), Part(smart.gameObject, "reality back", 580, 150) };
+
+        Young young = manager.panelPrefabs[1].AddComponent<Young>();
+        young.background = new MovieTexture { name = "Young movie" };
+        young.movieBg = Tex("Young movie background");
+        young.movie = Player("movie", Clip("Young movie sound", 30));
+        young.movie.audio.loop = true;
+        young.movie.audio.Play();
+        young.movie.AddComponent<Renderer>().material.mainTexture = young.background;
+        young.movie.transform.parent = young.transform;
+        young.movie.transform.localPosition = new Vector3(0, 0, -0.5f);
+
+        GameObject cool = manager.panelPrefabs[2];
+        new GameObject("home").AddComponent<home>().transform.parent = cool.transform;
+        TitleButton(cool, "line button", 0.65f).line = true;
+        TitleButton(cool, "reset button", 0.75f).reset = true;
+
+        Strong strong = manager.panelPrefabs[4].AddComponent<Strong>();
+        strong.messages = Texs("no message", "family message", "canning message", "doorway message", "cannon message", "guy message", "walk message");
+        string[] items = { "1family", "2canning", "3doorway", "4cannon", "5guy", "6walk" };
+        for (int i = 0; i < 6; i++)
+            Part(strong.gameObject, items[i], 330 + i % 3 * 150, i < 3 ? 400 : 310);
+        strong.targets = new[] { Part(strong.gameObject, "message 1", 380, 170), Part(strong.gameObject, "message 2", 580, 170) };
+
+        Rich rich = manager.panelPrefabs[5].AddComponent<Rich>();
+        rich.textImg = Texs("item text", "loss lit", "death lit", "weight lit", "time lit");
+        rich.itemOn = new bool[4];
+        rich.textItem = new[] { Part(rich.gameObject, "1loss", 330, 380), Part(rich.gameObject, "2death", 630, 380),
+            Part(rich.gameObject, "3weight", 330, 220), Part(rich.gameObject, "4time", 630, 220) };
+
+        Still still = manager.panelPrefabs[7].AddComponent<Still>();
+        still.panelBg = Texs("Still panel", "Still panel lit");
+        still.buttons = new[] { Part(still.gameObject, "1Button", 480, 150), Part(still.gameObject, "2Button", 480, 150), Part(still.gameObject, "3Button", 480, 150) };
     }
 }

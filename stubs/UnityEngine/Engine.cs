@@ -96,7 +96,7 @@ namespace UnityEngine
         static void CallAll(string callback)
         {
             foreach (MonoBehaviour b in Behaviours())
-                if (b && b.gameObject.live) Call(b, callback, null);
+                if (b && b.gameObject.live && b.started) Call(b, callback, null);
         }
 
         static MethodInfo Method(Type type, string name)

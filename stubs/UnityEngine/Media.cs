@@ -65,7 +65,7 @@ namespace UnityEngine
         bool paused;
         float time;
 
-        internal float heard { get { return volume * (ignoreListenerVolume ? 1 : AudioListener.volume); } }
+        internal float heard { get { return System.Math.Max(0, volume * (ignoreListenerVolume ? 1 : AudioListener.volume)); } }
 
         void Say(string what, AudioClip sound) { Debug.Log("sound " + name + " " + what + " " + sound); }
 
