@@ -12,6 +12,7 @@ public static class Levels
             case 0: Menu(); return true;
             case 1: HighwayCoda(); return true;
             case 2: IAmNotEnough(); return true;
+            case 3: ExquisiteCorpse(); return true;
         }
         return false;
     }
@@ -245,5 +246,57 @@ public static class Levels
         Still still = manager.panelPrefabs[7].AddComponent<Still>();
         still.panelBg = Texs("Still panel", "Still panel lit");
         still.buttons = new[] { Part(still.gameObject, "1Button", 480, 150), Part(still.gameObject, "2Button", 480, 150), Part(still.gameObject, "3Button", 480, 150) };
+    }
+
+    static T[] Numbered<T>(int count, Func<string, T> make, string name)
+    {
+        T[] made = new T[count];
+        for (int i = 0; i < count; i++)
+            made[i] = make(name + " " + (i + 1));
+        return made;
+    }
+
+    static void ExquisiteCorpse()
+    {
+        MainCamera();
+        Controller controller = new GameObject("Controller").AddComponent<Controller>();
+        controller.backgroundPlane = Area("background plane", 480, 300, 100, 100, 30, "BG");
+        controller.backgroundPlane.AddComponent<Renderer>();
+        backgroundScreen screen = controller.gameObject.AddComponent<backgroundScreen>();
+        screen.MySkin = controller.MySkin = new GUISkin();
+        screen.myFont = new Font { name = "font" };
+        controller.buttonbg = Tex("button background", 30, 30);
+        controller.hand = Tex("hand");
+        controller.pointer = Tex("pointer");
+        controller.grab = Tex("grab");
+        controller.EmptyPix = Tex("empty", 1, 1);
+        controller.imageThumbs = Numbered(4, name => Tex(name, 30, 30), "image thumb");
+        controller.imageStills = Numbered(4, name => Tex(name), "image");
+        controller.videoThumbs = Numbered(13, name => Tex(name, 30, 30), "video thumb");
+        controller.videoFiles = Numbered(13, name => new MovieTexture { name = name }, "video");
+        controller.movieAudio = Numbered(4, name => Clip(name, 30), "movie audio");
+        controller.audioStates = Texs("play", "paused", "stop");
+        controller.audioLabels = Numbered(2, name => name, "reading");
+        controller.audioPlayers = Numbered(2, name => Player(name, Clip(name, 20)), "reading");
+        controller.textThumbs = Numbered(3, name => Tex(name, 30, 30), "text thumb");
+        controller.textStills = Numbered(3, name => Tex(name), "text");
+        controller.textLabels = Numbered(3, name => name, "text");
+        controller.controls = Texs("spin", "flip", "corpse");
+        controller.alertDuration = 2;
+        controller.grabAlertMessage = "Wait until the pucks stop";
+        controller.audioToggle = Texs("sound on", "sound off");
+        controller.stanzas = Numbered(5, name => Tex(name, 30, 30), "corpse line thumb");
+        controller.stanzasImg = Numbered(5, name => Tex(name), "corpse line");
+        controller.pucks = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject puck = controller.pucks[i] = Area("puck " + (i + 1), 330 + i % 2 * 300, i < 2 ? 400 : 200, 200, 160);
+            puck.transform.localScale = new Vector3(puck.transform.localScale.x, puck.transform.localScale.y, 2);
+            puck.AddComponent<Renderer>();
+            puck.AddComponent<AudioSource>();
+            puck.AddComponent<Rigidbody>();
+            puck.AddComponent<GrabRotate>().DragRect = new Rect(200, 760, 100, 500);
+            puck.AddComponent<Spin2Degrees>();
+        }
     }
 }

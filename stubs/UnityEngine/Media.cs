@@ -58,12 +58,19 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        public AudioClip clip;
+        AudioClip playing;
         public float volume = 1;
         public bool loop, ignoreListenerVolume;
         public bool isPlaying { get; private set; }
         bool paused;
         float time;
+
+        // A new clip stops the one that was playing.
+        public AudioClip clip
+        {
+            get { return playing; }
+            set { if (value != playing) Stop(); playing = value; }
+        }
 
         internal float heard { get { return System.Math.Max(0, volume * (ignoreListenerVolume ? 1 : AudioListener.volume)); } }
 

@@ -17,10 +17,10 @@ public class Spin2Degrees : MonoBehaviour {
 		if (Controller.spin == spin) {
 			rigidbody.angularVelocity = Vector3.zero;
 			
-			time = rollTime;
 			number = 0;
 			rotSpeed = Random.Range(2, 10);
 			rollTime = Random.Range(6, 12);
+			time = rollTime;
 		}
 		if (time > 0) {
 			spinning = true;
