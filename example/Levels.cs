@@ -129,7 +129,6 @@ public static class Levels
         brain.cursor = new[] { Tex("hand"), Tex("hand pressed") };
         brain.timings = new float[] { 8, 8, 8, 8 };
         brain.toolTips = new[] { Tex("reset tip", 100, 25), Tex("loop tip", 100, 25), Tex("stanza tip", 100, 25) };
-        brain.resetToolTip = new GameObject("reset tool tip");
         brain.movie = movie;
         Area("RESET", 880, 100, 80, 30, 10, "Mouse");
     }
@@ -203,7 +202,6 @@ public static class Levels
         manager.youReading = Clips("You are not {0} enough", 2);
         manager.theyReading = Clips("They are not {0} enough", 2);
         manager.editBtn = Element("edit button", Tex("edit", 60, 26), 0.15f, 0.1f).guiTexture;
-        manager.homeBtn = Element("home button", Tex("home", 60, 26), 0.25f, 0.1f).guiTexture;
         manager.cursor = Texs("hand", "hand grab");
         manager.editBox = Tex("edit box", 860, 100);
         manager.EditListMouseOver = new GameObject("edit list mouse over");
@@ -262,9 +260,7 @@ public static class Levels
         Controller controller = new GameObject("Controller").AddComponent<Controller>();
         controller.backgroundPlane = Area("background plane", 480, 300, 100, 100, 30, "BG");
         controller.backgroundPlane.AddComponent<Renderer>();
-        backgroundScreen screen = controller.gameObject.AddComponent<backgroundScreen>();
-        screen.MySkin = controller.MySkin = new GUISkin();
-        screen.myFont = new Font { name = "font" };
+        controller.gameObject.AddComponent<backgroundScreen>().MySkin = controller.MySkin = new GUISkin();
         controller.buttonbg = Tex("button background", 30, 30);
         controller.hand = Tex("hand");
         controller.pointer = Tex("pointer");
