@@ -80,6 +80,8 @@ public class ExquisiteCorpseTests
     {
         Assert.Contains("RepeatButton (930, 40, 30, 30) corpse line thumb 1", Play("click 945 425", "wait 1", "screen"));
         Assert.DoesNotContain("corpse line thumb", Player.Play(-1, "click 915 425", "wait 1", "screen"));
+        // A second click while the column slides does not hold it halfway.
+        Assert.Contains("RepeatButton (930, 40, 30, 30) corpse line thumb 1", Player.Play(-1, "click 945 425", "click 945 425", "wait 1", "screen"));
     }
 
     [Fact]

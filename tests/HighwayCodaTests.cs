@@ -32,6 +32,10 @@ public class HighwayCodaTests
         Player.Play(-1, "click 290 360", "wait 7");
         Assert.Equal(2, Brain.curPanel);
         Assert.Contains("Box (495, 145, 380, 190) panel 2 alpha 0.37", Player.Play(-1, "screen"));
+
+        // Past the fourth panel's time, and that panel brightened again.
+        Assert.DoesNotContain("Exception", Player.Play(-1, "click 685 360", "wait 8.5", "click 290 155", "wait 8.5",
+            "click 685 155", "wait 9.5", "click 685 155", "wait 1"));
     }
 
     [Fact]

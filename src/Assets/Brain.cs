@@ -368,7 +368,7 @@ public class Brain : MonoBehaviour
       if (curPanel > 0 && !(audio.isPlaying))
           audio.Play();
       
-      if (prevPanel != curPanel){
+      if (prevPanel != curPanel && curPanel <= 4){
           panelStartAlpha[curPanel - 1] = 0.67f;
           panelAlpha[curPanel - 1] = 0.37f;
           StartCoroutine (animateBG (curPanel - 1));

@@ -108,7 +108,7 @@ public class Controller : MonoBehaviour {
 		if(GUI.Button( new Rect( 200, 60, 30, 30 ), controls[2] )) {
 			if (rightOffset == 0) {
 				StartCoroutine(theCorpse("in"));
-			} else {
+			} else if (rightOffset == -30) {
 				StartCoroutine(theCorpse("out"));
 			}
 		}
