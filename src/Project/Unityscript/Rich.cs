@@ -18,18 +18,10 @@ public class Rich : MonoBehaviour
 
 	public virtual void Start()
 	{
-		GameObject[] array = textItem;
-		Material material = array[0].renderer.material;
-		material.mainTexture = textImg[0];
-		GameObject[] array2 = textItem;
-		Material material2 = array2[1].renderer.material;
-		material2.mainTexture = textImg[0];
-		GameObject[] array3 = textItem;
-		Material material3 = array3[2].renderer.material;
-		material3.mainTexture = textImg[0];
-		GameObject[] array4 = textItem;
-		Material material4 = array4[3].renderer.material;
-		material4.mainTexture = textImg[0];
+		textItem[0].renderer.material.mainTexture = textImg[0];
+		textItem[1].renderer.material.mainTexture = textImg[0];
+		textItem[2].renderer.material.mainTexture = textImg[0];
+		textItem[3].renderer.material.mainTexture = textImg[0];
 	}
 
 	public virtual void Update()
@@ -63,35 +55,25 @@ public class Rich : MonoBehaviour
 					{
 						if (!itemOn[i])
 						{
-							GameObject[] array = textItem;
-							Material material = array[i].renderer.material;
-							material.mainTexture = textImg[0];
+							textItem[i].renderer.material.mainTexture = textImg[0];
 						}
 					}
 				}
 				else if (Manager.objOver == "1loss")
 				{
-					GameObject[] array2 = textItem;
-					Material material2 = array2[0].renderer.material;
-					material2.mainTexture = textImg[1];
+					textItem[0].renderer.material.mainTexture = textImg[1];
 				}
 				else if (Manager.objOver == "2death")
 				{
-					GameObject[] array3 = textItem;
-					Material material3 = array3[1].renderer.material;
-					material3.mainTexture = textImg[2];
+					textItem[1].renderer.material.mainTexture = textImg[2];
 				}
 				else if (Manager.objOver == "3weight")
 				{
-					GameObject[] array4 = textItem;
-					Material material4 = array4[2].renderer.material;
-					material4.mainTexture = textImg[3];
+					textItem[2].renderer.material.mainTexture = textImg[3];
 				}
 				else if (Manager.objOver == "4time")
 				{
-					GameObject[] array5 = textItem;
-					Material material5 = array5[3].renderer.material;
-					material5.mainTexture = textImg[4];
+					textItem[3].renderer.material.mainTexture = textImg[4];
 				}
 				if (Manager.objTag == "Player" && !audio.isPlaying)
 				{
