@@ -103,7 +103,7 @@ public class Brain : MonoBehaviour
                   }
                   break;
               default:
-                  if (stanzaStarted[(int)Mathf.Round(i/2)]) {
+                  if (stanzaStarted[i/2]) {
                       rotatingButton = KnobButtonOn;
                       audioPlayers[i].audio.volume = (theAngle[i] + 132) / 264f;
                       if (!(audioPlayers[i].audio.isPlaying))
@@ -117,7 +117,7 @@ public class Brain : MonoBehaviour
                   break;
           }
           
-          GUIUtility.RotateAroundPivot ((float)theAngle[i], thePoint[i]);
+          GUIUtility.RotateAroundPivot (theAngle[i], thePoint[i]);
           GUI.depth = 1;
           if (GUI.RepeatButton (new Rect (100 + i*60, 60, rotatingButton.width, rotatingButton.height), rotatingButton, rotatingGui) && i < (curPanel*2) && rotatingButton != KnobButtonOff && rotatingButton != MicButtonOff) {
             if (Input.GetAxis ("Mouse X") > 0 && theAngle[i] < 130) {
@@ -292,8 +292,7 @@ public class Brain : MonoBehaviour
   
   void LateUpdate (){
       for (int i = 0; i < knobHands.Length; ++i){
-          float x = Mathf.Round (i % 2);
-          if (i % 2 == 0 && !playOnce[(int)x])
+          if (i % 2 == 0 && !playOnce[i % 2])
                 knobHands[i].active = false;
       }
       

@@ -242,7 +242,7 @@ public class Controller : MonoBehaviour {
 		}
 		
 		if (Input.GetMouseButtonUp(0)) {
-			if (cursorArray != string.Empty && Vector2.Distance(mStartPos, (Vector2)Input.mousePosition) > 39) {
+			if (cursorArray != string.Empty && Vector2.Distance(mStartPos, Input.mousePosition) > 39) {
 				DropImage();
 			}
 			cursor = EmptyPix;

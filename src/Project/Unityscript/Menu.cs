@@ -49,50 +49,50 @@ public class Menu : MonoBehaviour
 		if (!load.active)
 		{
 			GUI.skin = menuGUI;
-			GUI.BeginGroup(new Rect((float)(Screen.width / 2 - 225), (float)80, (float)256, (float)170));
-			GUI.Box(new Rect((float)0, (float)0, (float)256, (float)135), projLogo[hover]);
+			GUI.BeginGroup(new Rect(Screen.width / 2 - 225, 80, 256, 170));
+			GUI.Box(new Rect(0, 0, 256, 135), projLogo[hover]);
 			switch (hover)
 			{
 			case 0:
-				GUI.Label(new Rect((float)0, (float)135, (float)256, (float)35), string.Empty);
+				GUI.Label(new Rect(0, 135, 256, 35), string.Empty);
 				break;
 			case 1:
-				GUI.Box(new Rect((float)35, (float)140, (float)183, (float)35), loadbar[0]);
-				GUI.BeginGroup(new Rect((float)35, (float)140, (float)((float)183 * (percentageLoaded / 100)), (float)35));
-				GUI.Box(new Rect((float)0, (float)0, (float)183, (float)35), loadbar[1]);
+				GUI.Box(new Rect(35, 140, 183, 35), loadbar[0]);
+				GUI.BeginGroup(new Rect(35, 140, 183 * (percentageLoaded / 100), 35));
+				GUI.Box(new Rect(0, 0, 183, 35), loadbar[1]);
 				GUI.EndGroup();
 				break;
 			case 2:
-				GUI.Box(new Rect((float)35, (float)140, (float)183, (float)35), loadbar[0]);
-				GUI.BeginGroup(new Rect((float)35, (float)140, (float)((float)183 * (percentageLoaded2 / 100)), (float)35));
-				GUI.Box(new Rect((float)0, (float)0, (float)183, (float)35), loadbar[1]);
+				GUI.Box(new Rect(35, 140, 183, 35), loadbar[0]);
+				GUI.BeginGroup(new Rect(35, 140, 183 * (percentageLoaded2 / 100), 35));
+				GUI.Box(new Rect(0, 0, 183, 35), loadbar[1]);
 				GUI.EndGroup();
 				break;
 			case 3:
-				GUI.Box(new Rect((float)35, (float)140, (float)183, (float)35), loadbar[0]);
-				GUI.BeginGroup(new Rect((float)35, (float)140, (float)((float)183 * (percentageLoaded3 / 100)), (float)35));
-				GUI.Box(new Rect((float)0, (float)0, (float)183, (float)35), loadbar[1]);
+				GUI.Box(new Rect(35, 140, 183, 35), loadbar[0]);
+				GUI.BeginGroup(new Rect(35, 140, 183 * (percentageLoaded3 / 100), 35));
+				GUI.Box(new Rect(0, 0, 183, 35), loadbar[1]);
 				GUI.EndGroup();
 				break;
 			}
 			GUI.EndGroup();
 			GUI.skin.box.normal.background = null;
-			if (GUI.Button(new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 - 20), (float)350, (float)40), "HighwayCoda"))
+			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 - 20, 350, 40), "HighwayCoda"))
 			{
 				StartCoroutine_Auto(loadMyLevel(1));
 				Application.ExternalCall("levelPage", 1);
 			}
-			if (GUI.Button(new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 + 75), (float)350, (float)40), "I Am Not Enough"))
+			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 + 75, 350, 40), "I Am Not Enough"))
 			{
 				StartCoroutine_Auto(loadMyLevel(2));
 				Application.ExternalCall("levelPage", 2);
 			}
-			if (GUI.Button(new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 + 170), (float)350, (float)40), "Exquisite Corpse"))
+			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 + 170, 350, 40), "Exquisite Corpse"))
 			{
 				StartCoroutine_Auto(loadMyLevel(3));
 				Application.ExternalCall("levelPage", 3);
 			}
-			if (new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 - 20), (float)350, (float)40).Contains(Input.mousePosition))
+			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 20, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 1;
 				StartCoroutine_Auto(animateBar("on", 0, 115));
@@ -101,7 +101,7 @@ public class Menu : MonoBehaviour
 			{
 				StartCoroutine_Auto(animateBar("off", 0, 115));
 			}
-			if (new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 - 115), (float)350, (float)40).Contains(Input.mousePosition))
+			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 115, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 2;
 				StartCoroutine_Auto(animateBar("on", 1, 80));
@@ -110,7 +110,7 @@ public class Menu : MonoBehaviour
 			{
 				StartCoroutine_Auto(animateBar("off", 1, 80));
 			}
-			if (new Rect((float)(Screen.width / 2 + 175), (float)(Screen.height / 2 - 210), (float)350, (float)40).Contains(Input.mousePosition))
+			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 210, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 3;
 				StartCoroutine_Auto(animateBar("on", 2, 85));
@@ -120,9 +120,9 @@ public class Menu : MonoBehaviour
 				StartCoroutine_Auto(animateBar("off", 2, 85));
 			}
 			GUI.skin.box.padding = new RectOffset(0, 0, 0, 0);
-			GUI.Box(new Rect((float)Screen.width - baroffset[0], (float)280, (float)311, (float)35), bar);
-			GUI.Box(new Rect((float)Screen.width - baroffset[1], (float)375, (float)311, (float)35), bar);
-			GUI.Box(new Rect((float)Screen.width - baroffset[2], (float)473, (float)311, (float)35), bar);
+			GUI.Box(new Rect(Screen.width - baroffset[0], 280, 311, 35), bar);
+			GUI.Box(new Rect(Screen.width - baroffset[1], 375, 311, 35), bar);
+			GUI.Box(new Rect(Screen.width - baroffset[2], 473, 311, 35), bar);
 		}
 	}
 
@@ -130,7 +130,7 @@ public class Menu : MonoBehaviour
 	{
 		if (state == "on")
 		{
-			while (baroffset[bar] < (float)dist)
+			while (baroffset[bar] < dist)
 			{
 				baroffset[bar] = baroffset[bar] + 0.1f;
 				yield return null;
@@ -145,7 +145,7 @@ public class Menu : MonoBehaviour
 
 	public virtual IEnumerator aniback(int bar)
 	{
-		while (baroffset[bar] > (float)0)
+		while (baroffset[bar] > 0)
 		{
 			baroffset[bar] = baroffset[bar] - 0.1f;
 			yield return null;
@@ -176,7 +176,7 @@ public class Menu : MonoBehaviour
 			}
 			break;
 		}
-		yield return new WaitForSeconds((float)2);
+		yield return new WaitForSeconds(2);
 		Application.LoadLevelAsync(levelToLoad);
 	}
 

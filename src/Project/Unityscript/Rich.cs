@@ -51,7 +51,7 @@ public class Rich : MonoBehaviour
 			{
 				if (Manager.objOver == "Rich(Clone)")
 				{
-					for (int i = 0; i < ((Array)textItem).Length; i++)
+					for (int i = 0; i < textItem.Length; i++)
 					{
 						if (!itemOn[i])
 						{

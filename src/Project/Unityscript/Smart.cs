@@ -26,7 +26,7 @@ public class Smart : MonoBehaviour
 		{
 			if (Input.GetMouseButtonUp(0))
 			{
-				for (int i = 0; i < ((Array)buttons).Length; i++)
+				for (int i = 0; i < buttons.Length; i++)
 				{
 					buttons[i].active = false;
 				}
