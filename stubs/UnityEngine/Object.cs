@@ -96,7 +96,6 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.Run(this, routine); }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.Run(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }
 

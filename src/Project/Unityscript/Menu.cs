@@ -79,45 +79,45 @@ public class Menu : MonoBehaviour
 			GUI.skin.box.normal.background = null;
 			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 - 20, 350, 40), "HighwayCoda"))
 			{
-				StartCoroutine_Auto(loadMyLevel(1));
+				StartCoroutine(loadMyLevel(1));
 				Application.ExternalCall("levelPage", 1);
 			}
 			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 + 75, 350, 40), "I Am Not Enough"))
 			{
-				StartCoroutine_Auto(loadMyLevel(2));
+				StartCoroutine(loadMyLevel(2));
 				Application.ExternalCall("levelPage", 2);
 			}
 			if (GUI.Button(new Rect(Screen.width / 2 + 175, Screen.height / 2 + 170, 350, 40), "Exquisite Corpse"))
 			{
-				StartCoroutine_Auto(loadMyLevel(3));
+				StartCoroutine(loadMyLevel(3));
 				Application.ExternalCall("levelPage", 3);
 			}
 			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 20, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 1;
-				StartCoroutine_Auto(animateBar("on", 0, 115));
+				StartCoroutine(animateBar("on", 0, 115));
 			}
 			else
 			{
-				StartCoroutine_Auto(animateBar("off", 0, 115));
+				StartCoroutine(animateBar("off", 0, 115));
 			}
 			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 115, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 2;
-				StartCoroutine_Auto(animateBar("on", 1, 80));
+				StartCoroutine(animateBar("on", 1, 80));
 			}
 			else
 			{
-				StartCoroutine_Auto(animateBar("off", 1, 80));
+				StartCoroutine(animateBar("off", 1, 80));
 			}
 			if (new Rect(Screen.width / 2 + 175, Screen.height / 2 - 210, 350, 40).Contains(Input.mousePosition))
 			{
 				hover = 3;
-				StartCoroutine_Auto(animateBar("on", 2, 85));
+				StartCoroutine(animateBar("on", 2, 85));
 			}
 			else
 			{
-				StartCoroutine_Auto(animateBar("off", 2, 85));
+				StartCoroutine(animateBar("off", 2, 85));
 			}
 			GUI.skin.box.padding = new RectOffset(0, 0, 0, 0);
 			GUI.Box(new Rect(Screen.width - baroffset[0], 280, 311, 35), bar);
@@ -139,7 +139,7 @@ public class Menu : MonoBehaviour
 		}
 		else if (state == "off")
 		{
-			StartCoroutine_Auto(aniback(bar));
+			StartCoroutine(aniback(bar));
 		}
 	}
 
