@@ -88,7 +88,6 @@ namespace UnityEngine
         public Renderer renderer { get { return gameObject.renderer; } }
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
         public GUITexture guiTexture { get { return gameObject.guiTexture; } }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
     }
 
     public class MonoBehaviour : Component

@@ -12,7 +12,7 @@ public class Reader : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((AudioSource)GetComponent(typeof(AudioSource))).ignoreListenerVolume = true;
+		audio.ignoreListenerVolume = true;
 	}
 
 	public virtual void Main()
