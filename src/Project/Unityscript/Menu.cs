@@ -1,8 +1,5 @@
-using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class Menu : MonoBehaviour

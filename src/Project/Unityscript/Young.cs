@@ -1,7 +1,4 @@
-using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class Young : MonoBehaviour
