@@ -32,10 +32,6 @@ public class Menu : MonoBehaviour
 
 	public GameObject load;
 
-	public Menu()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		load.active = false;
@@ -182,9 +178,5 @@ public class Menu : MonoBehaviour
 		percentageLoaded = Application.GetStreamProgressForLevel(1) * 100;
 		percentageLoaded2 = Application.GetStreamProgressForLevel(2) * 100;
 		percentageLoaded3 = Application.GetStreamProgressForLevel(3) * 100;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class Return : MonoBehaviour
 {
-	public Return()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(gameObject);
@@ -15,9 +11,5 @@ public class Return : MonoBehaviour
 	public virtual void loadMyLevel(int levelToLoad)
 	{
 		Application.LoadLevelAsync(levelToLoad);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -9,10 +9,6 @@ public class Rich : MonoBehaviour
 
 	public bool[] itemOn;
 
-	public Rich()
-	{
-	}
-
 	public virtual void Start()
 	{
 		textItem[0].renderer.material.mainTexture = textImg[0];
@@ -78,9 +74,5 @@ public class Rich : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -7,10 +7,6 @@ public class Smart : MonoBehaviour
 
 	public GameObject[] buttons;
 
-	public Smart()
-	{
-	}
-
 	public virtual void Start()
 	{
 		buttons[2].active = false;
@@ -49,9 +45,5 @@ public class Smart : MonoBehaviour
 				audio.Play();
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

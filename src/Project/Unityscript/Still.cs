@@ -7,10 +7,6 @@ public class Still : MonoBehaviour
 
 	public GameObject[] buttons;
 
-	public Still()
-	{
-	}
-
 	public virtual void Start()
 	{
 		buttons[1].active = false;
@@ -53,9 +49,5 @@ public class Still : MonoBehaviour
 				renderer.material.mainTexture = panelBg[0];
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -7,10 +7,6 @@ public class Strong : MonoBehaviour
 
 	public GameObject[] targets;
 
-	public Strong()
-	{
-	}
-
 	public virtual void LateUpdate()
 	{
 		if (!Manager.turning)
@@ -54,9 +50,5 @@ public class Strong : MonoBehaviour
 				audio.Play();
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -13,10 +13,6 @@ public class Young : MonoBehaviour
 
 	public Vector3 moviepos;
 
-	public Young()
-	{
-	}
-
 	public virtual void Start()
 	{
 		movie.active = false;
@@ -53,9 +49,5 @@ public class Young : MonoBehaviour
 		{
 			movie.active = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
