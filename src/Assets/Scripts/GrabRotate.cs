@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 [System.Serializable]
-[@RequireComponent(typeof(Rigidbody))]
-[@RequireComponent(typeof(MeshCollider))]
+[RequireComponent(typeof(Rigidbody))]
+[RequireComponent(typeof(MeshCollider))]
 public class GrabRotate : MonoBehaviour  {
 	
 	//numberAverages : The number of frames to include in the 
@@ -14,16 +14,16 @@ public class GrabRotate : MonoBehaviour  {
 	
 	private Quaternion originalRotation;
 	private Quaternion offsetRotation;
-	private float X;
-	private float T;
+	private float turnStep;
+	private float totalTurn;
 
 	public void Awake () {
 		//clamp numberAverages to be between 1 and numberAverages inclusive
 		numberAverages = Mathf.Clamp(numberAverages,1,numberAverages);
 	}
 	public void FixedUpdate () {
-		transform.Rotate(0, X, 0);
-		T += X;
+		transform.Rotate(0, turnStep, 0);
+		totalTurn += turnStep;
 	}
 	
 	public void LateUpdate () {
@@ -123,15 +123,15 @@ public class GrabRotate : MonoBehaviour  {
 		
 	}
 
-	public void Kick (Vector3 r2, Vector3 r1) {
+	public void Kick (Vector3 r1, Vector3 r2) {
 				//Compute the initial velocity of the object based on difference between
 				//first vector from object to the first hit point and the current vector from
 				//object to hit point divided by the time between frames
-				Vector3 r = (r2 - r1) / Time.deltaTime;
+				Vector3 r = (r1 - r2) / Time.deltaTime;
 				
 				//Instantly set the objects angular velocity to velocity of object computed above using an algorithm
 				//described in a forum thread
-				this.rigidbody.angularVelocity = Vector3.Cross(r2,r) / r2.sqrMagnitude;
+				this.rigidbody.angularVelocity = Vector3.Cross(r1,r) / r1.sqrMagnitude;
 				Vector3 angularVelocity = this.rigidbody.angularVelocity;
 				angularVelocity.x = 0;
 				this.rigidbody.angularVelocity = angularVelocity;
