@@ -11,10 +11,7 @@ public class Spin2Degrees : MonoBehaviour {
 	private float time;
 
 	public void Update () {
-		bool spin = true;	
-		
-
-		if (Controller.spin == spin) {
+		if (Controller.spin) {
 			rigidbody.angularVelocity = Vector3.zero;
 			
 			number = 0;
