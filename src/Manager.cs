@@ -159,8 +159,7 @@ public class Manager : MonoBehaviour
 	{
 	   if (Input.GetMouseButtonUp(0))
 	    {
-	        bool isTouching = true;
-	        if (isTouching == editBtn.HitTest(Input.mousePosition ,Camera.main)) {
+	        if (editBtn.HitTest(Input.mousePosition ,Camera.main)) {
 	            edit = !edit;
 				if(edit)
 				{
