@@ -316,9 +316,8 @@ public class Controller : MonoBehaviour {
 						
 						
 					case("flip"):
-						float sc = hit.collider.gameObject.transform.localScale.x * -1;
 						Vector3 flipScale = hit.collider.gameObject.transform.localScale;
-						flipScale.x = sc;
+						flipScale.x = -flipScale.x;
 						hit.collider.gameObject.transform.localScale = flipScale;
 						break;
 					default:
@@ -342,18 +341,15 @@ public class Controller : MonoBehaviour {
 		scale.x = screenWidth;
 		backgroundPlane.transform.localScale = scale;
 		
-		float scaleBg		= screenHeight;
 		scale = backgroundPlane.transform.localScale;
-		scale.y = scaleBg;
+		scale.y = screenHeight;
 		backgroundPlane.transform.localScale = scale;
 		
-		float scaleX		= Camera.main.transform.position.x;
 		Vector3 position = backgroundPlane.transform.position;
-		position.x = scaleX;
+		position.x = Camera.main.transform.position.x;
 		backgroundPlane.transform.position = position;
-		float scaleY		= Camera.main.transform.position.y;
 		position = backgroundPlane.transform.position;
-		position.y = scaleY;
+		position.y = Camera.main.transform.position.y;
 		backgroundPlane.transform.position = position;
 	}
 	
