@@ -7,14 +7,14 @@ public class Buttons : MonoBehaviour
   public GameObject me;
   public bool line = false;
   public bool reset = false;
-  Texture2D myText;
+  Texture2D myTexture;
   public Texture2D clear;
   
   public int test = 0;
   
   void Start(){
     text.active = false;
-    myText = (Texture2D)guiTexture.texture;
+    myTexture = (Texture2D)guiTexture.texture;
     guiTexture.texture = clear;
   }
   
@@ -23,7 +23,7 @@ public class Buttons : MonoBehaviour
             this.active = false;
       else
         if (!(Manager.turning))
-            guiTexture.texture = myText;
+            guiTexture.texture = myTexture;
   }
   
   void OnMouseUp(){
