@@ -194,30 +194,30 @@ public class Controller : MonoBehaviour {
 		
 		GUI.Label(new Rect(0,Screen.height-21,160,25), bgText);
 		
-		Rect b1 = new Rect(0,110,32,390);
-		Rect b2 = new Rect(32,170,32,272);
+		Rect videoColumn = new Rect(0,110,32,390);
+		Rect imageColumn = new Rect(32,170,32,272);
 		
 		
-		Rect b4 = new Rect(928,80,32,420);
-		Rect b3 = new Rect(896,80,32,420);
-		Rect b5 = new Rect(928,20,32,540);
+		Rect controlColumn = new Rect(928,80,32,420);
+		Rect shiftedControlColumn = new Rect(896,80,32,420);
+		Rect corpseLineColumn = new Rect(928,20,32,540);
 		Screen.showCursor = false;
 		
 		if (cursor == EmptyPix || cursor == hand || cursor == pointer) {
 			if (rightOffset < 0) {
-				if (b1.Contains(Input.mousePosition) ||
-				    b2.Contains(Input.mousePosition) ||
-				    b3.Contains(Input.mousePosition) ||
-				    b5.Contains(Input.mousePosition)) {
+				if (videoColumn.Contains(Input.mousePosition) ||
+				    imageColumn.Contains(Input.mousePosition) ||
+				    shiftedControlColumn.Contains(Input.mousePosition) ||
+				    corpseLineColumn.Contains(Input.mousePosition)) {
 					cursor = hand;
 						
 				} else {
 					cursor = pointer;
 				}
 			} else {
-				if (b1.Contains(Input.mousePosition) ||
-				    b2.Contains(Input.mousePosition) ||
-				    b4.Contains(Input.mousePosition)) {
+				if (videoColumn.Contains(Input.mousePosition) ||
+				    imageColumn.Contains(Input.mousePosition) ||
+				    controlColumn.Contains(Input.mousePosition)) {
 				   	cursor = hand;
 						
 				} else {
